@@ -32,7 +32,7 @@ namespace Plugin
                 ViewSession.Initialize();
                 Main.Run(subscriptions);
                 Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                "iiko-ixtano", "0.4.7", "dev");
+                Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
             }
             catch (Exception e)
             {
@@ -51,26 +51,26 @@ namespace Plugin
         private static void InitializeLogger()
         {
             Log.Logger = new LoggerConfiguration()
-                .Enrich.WithProperty("ProjectName", "iiko-ixtano")
-                .Enrich.WithProperty("SourceName", "plugin")
-                .Enrich.WithProperty("ReleaseVersion", "0.4.7")
-                .Enrich.WithProperty("ReleaseType", "dev")
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(item =>
                 {
                     item.Dsn = "https://<public-key>@sentry.example/49";
                     item.SendDefaultPii = true;
                     item.StackTraceMode = StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
-                    item.Environment = "dev";
-                    item.Release = "0.4.7";
+                    item.Environment = Consts.ReleaseType;
+                    item.Release = Consts.ReleaseVersion;
                     item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
                     // Information and above become breadcrumbs; only Warning and above are sent as
                     // Sentry events, which is why the start message is a warning.
                     item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-                    item.DefaultTags.Add("ProjectName", "iiko-ixtano");
-                    item.DefaultTags.Add("SourceName", "plugin");
-                    item.DefaultTags.Add("ReleaseVersion", "0.4.7");
-                    item.DefaultTags.Add("ReleaseType", "dev");
+                    item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                    item.DefaultTags.Add("SourceName", Consts.SourceName);
+                    item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                    item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
                     // Called while the logger is being built, so the host terminal and restaurant
                     // must already be reachable at that point.
                     AddIikoTags(item);
